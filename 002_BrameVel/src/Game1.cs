@@ -295,9 +295,9 @@ namespace BrameVel
         {
             GraphicsDevice.Clear(Color.DarkRed);
 
-            // With BackToFront, sprites with a higher layer depth are drawn first and sit behind
-            // those with a lower one.
-            spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
+            // With FrontToBack, sprites with a lower layer depth are drawn first and sit behind
+            // those with a higher one.
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
 
             switch (gameState)
             {

@@ -7,6 +7,7 @@ namespace BrameVel
 		{
 		    using (Game1 game = new Game1())
 		    {
+                game.Components.Add(new KeyboardGamePad(game));
                 game.Run();
 		    }
 		}

@@ -110,7 +110,7 @@ namespace BrameVel
             spawnFrame = spawnTimer = 0;
             spawnMax = 1000 / spawnFrameCount;
             previousPSighted = false;
-            zombieMoan = Game.Content.Load<SoundEffect>("sounds/zombieSpotsYou");
+            zombieMoan = Game.Content.Load<SoundEffect>("sounds/ZombieSpotsYou");
             zombieMoanCount = 0;
             zombieMoanMax = 2500;
         }
