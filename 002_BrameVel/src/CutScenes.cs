@@ -231,6 +231,7 @@ namespace BrameVel
             zombieRects[3].Y = playerRect.Y;
             zombieRects[4].Y = playerRect.Y;
             checkOne = false;
+            checkTwo = false;
             killCount = 0;
             faceOne = SpriteEffects.FlipHorizontally;
             faceTwo = SpriteEffects.None;
@@ -404,6 +405,8 @@ namespace BrameVel
 
         private void playFootSteps()
         {
+            if (footStepsInstance.State != SoundState.Playing)
+                footStepsInstance.Play();
         }
 
         private void playchainSaw()

@@ -332,6 +332,7 @@ namespace BrameVel
             // equal to (levelCounter - 1) / 10.
             multiplyerCounter = 1;
             levelCounter = 1;
+            selector = 1;
 
 
         }

@@ -106,10 +106,10 @@ namespace BrameVel
                     return;
                 }
 
-                // tickTimer is never reset. Once it passes 30 ms it stays above the threshold, so
-                // after that a step runs on every update.
+                // One step runs each time more than 30 ms have built up.
                 if(tickTimer > tickInterval)
                 {
+                    tickTimer = 0;
                     rot += rotMod;
                     // Velocity is truncated to whole pixels on each step. A horizontal speed below
                     // 1 produces no sideways movement.

@@ -593,6 +593,7 @@ namespace BrameVel
 
                 //******Color for pointer on main game menu******
                 pointerColorizer(gameTime.ElapsedGameTime.Milliseconds);
+                animater(gameTime.ElapsedGameTime.Milliseconds);
 
                 // While in trial mode the purchase state is polled every frame. Once the full game
                 // is bought, the selection moves off the buy entry, which is no longer drawn.

@@ -715,8 +715,8 @@ namespace BrameVel
             }
             else if (sawCount >= 916 && sawCount <= sawMax - 1595)
             {
-               // The idle instance is recreated if it has been disposed, and resumed if it was
-               // paused. While it is already playing nothing happens.
+               // The idle instance is recreated if it has been disposed, and started whenever it
+               // is not playing. While it is already playing nothing happens.
                if (
                     chainSawInstance == null ||
                     chainSawInstance.IsDisposed
@@ -725,7 +725,7 @@ namespace BrameVel
                     chainSawInstance = chainSawIdleSound.CreateInstance();
                     chainSawInstance.Play();
                 }
-                else if (chainSawInstance.State == SoundState.Paused)
+                else if (chainSawInstance.State != SoundState.Playing)
                 {
                     chainSawInstance.Play();
                 }

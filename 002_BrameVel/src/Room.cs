@@ -87,9 +87,9 @@ namespace BrameVel
                     colorTimeCount = 0;
                     colorIndex++;
 
-                    // Wraps at 9, so only cases 1 to 8 are reached; 8 steps at 400ms gives a 3.2s
+                    // Wraps after 9, so cases 1 to 9 are reached; 9 steps at 400ms gives a 3.6s
                     // cycle.
-                    if (colorIndex >= 9)
+                    if (colorIndex > 9)
                     {
                         colorIndex = 1;
                     }

@@ -84,9 +84,6 @@ namespace BrameVel
                     {
                         remove(counter);
                         Game.live.player.killZombie();
-                        // remove already increments zombieDeadCounter, so a kill here counts
-                        // twice.
-                        zombieDeadCounter++;
                     }
                     else if (zombies[counter].spawning == false)
                     {
