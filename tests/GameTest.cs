@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using BrameVel;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -53,17 +52,17 @@ namespace BrameVel.Tests
         {
             for (int i = 0; i < count; i++)
             {
-                Platform("SdlRunLoop");
+                PumpEvents();
                 // One update a frame, of one target step, however long the test took between.
                 game.ResetElapsedTime();
                 game.RunOneFrame();
             }
         }
 
-        private object Platform(string method)
+        private void PumpEvents()
         {
             object platform = Field<object>(game, "Platform");
-            return platform.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(platform, null);
+            platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
         }
 
         protected bool ExitRequested()
