@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using CustomGameData;
 using Microsoft.Xna.Framework;
 using Xunit;
@@ -128,6 +130,27 @@ namespace BrameVel.Tests
 
             Assert.True(grid.smallCollisionCheck(TileRect(5, 4), new Rectangle(5 * 36 + 11, 4 * 36, 36, 36)));
             Assert.False(grid.smallCollisionCheck(TileRect(5, 4), new Rectangle(5 * 36 + 12, 4 * 36, 36, 36)));
+
+            // With the last column and row open, a rect reaching past them is tested up to the
+            // room's edge, and every test ends.
+            for (int i = 0; i < 35; i++)
+                game.live.currentRoom.tiles[i, 19] = game.live.currentRoom.tiles[4, 4];
+            for (int j = 0; j < 20; j++)
+                game.live.currentRoom.tiles[34, j] = game.live.currentRoom.tiles[4, 4];
+            Rectangle pastLastColumn = new Rectangle(1240, 4 * 36, 36, 36);
+            Rectangle pastLastRow = new Rectangle(5 * 36, 700, 36, 36);
+            Func<bool>[] edgeTests =
+            {
+                () => grid.testUp(pastLastColumn), () => grid.testDown(pastLastColumn),
+                () => grid.playerTestUp(pastLastColumn), () => grid.playerTestDown(pastLastColumn),
+                () => grid.testLeft(pastLastRow), () => grid.testRight(pastLastRow),
+                () => grid.playerTestLeft(pastLastRow), () => grid.playerTestRight(pastLastRow),
+            };
+            foreach (Func<bool> edgeTest in edgeTests)
+            {
+                Task<bool> run = Task.Run(edgeTest);
+                Assert.True(run.Wait(2000) && run.Result);
+            }
         }
 
         [Fact]

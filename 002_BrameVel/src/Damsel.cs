@@ -461,7 +461,8 @@ namespace BrameVel
             myRect.X = (int)(Microsoft.Xna.Framework.MathHelper.Clamp(myRect.X, 0, Game.viewPortRect.Width - myRect.Width));
             myRect.Y = (int)(Microsoft.Xna.Framework.MathHelper.Clamp(myRect.Y, 0, Game.viewPortRect.Height - myRect.Height));
 
-            turnCount++;
+            if (turnTaken)
+                turnCount++;
             if (turnCount > turnMax)
             {
                 turnTaken = false;

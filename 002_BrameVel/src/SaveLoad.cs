@@ -244,7 +244,10 @@ namespace BrameVel
             }
 
             // close the container wait handle
-            asyncResult.AsyncWaitHandle.Close();
+            if (asyncResult != null)
+            {
+                asyncResult.AsyncWaitHandle.Close();
+            }
             return storageContainer;
 
         }
@@ -371,6 +374,10 @@ namespace BrameVel
             }
             catch (Exception e)
             {
+                if (storageContainer != null)
+                {
+                    storageContainer.Dispose();
+                }
                 Game.mainMenu.showStorageContainerNullMessage = true;
             }
         }

@@ -544,9 +544,10 @@ namespace BrameVel
                     }
                     break;
             }                       
-            // turnCount counts pixel steps, so a fresh turn is allowed after Tile.Width/2 + 1
-            // pixels. That is half a tile past the junction.
-            turnCount++;
+            // turnCount counts pixel steps since the turn, so a fresh turn is allowed after
+            // Tile.Width/2 + 1 pixels. That is half a tile past the junction.
+            if (turnTaken)
+                turnCount++;
             if (turnCount > turnMax)
             {               
                 turnTaken = false;

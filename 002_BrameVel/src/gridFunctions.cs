@@ -47,11 +47,10 @@ namespace BrameVel
             tmpX = (rect.X + 1) / Tile.Width;
             tmpX2 = ((rect.X + rect.Width) - 1) / Tile.Width;
 
-            for (int i = tmpX; i <= tmpX2; i++)
+            for (int i = tmpX; i <= tmpX2 && i < Game.live.currentRoom.Width; i++)
             {
-                // Clamping the loop variable keeps the index in range; if tmpX2 is past the last
-                // column, i is pulled back to Width-1 each pass and the loop does not end unless
-                // that tile is impassable.
+                // The loop stops at the last column, and the clamp lifts a start left of column 0
+                // into range.
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Width - 1);
 
                 if (Game.live.currentRoom.getTiles()[i, tmpY].getTileType() == TileType.Impassable)
@@ -76,7 +75,7 @@ namespace BrameVel
             tmpX = (rect.X + 1) / Tile.Width;
             tmpX2 = ((rect.X + rect.Width) - 1) / Tile.Width;
 
-            for (int i = tmpX; i <= tmpX2; i++)
+            for (int i = tmpX; i <= tmpX2 && i < Game.live.currentRoom.Width; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Width - 1);
 
@@ -103,7 +102,7 @@ namespace BrameVel
             tYmin = (rect.Y + 1) / Tile.Height;
             tYmax = (rect.Y + rect.Height - 1) / Tile.Height;
 
-            for (int i = tYmin; i <= tYmax; i++)
+            for (int i = tYmin; i <= tYmax && i < Game.live.currentRoom.Height; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Height - 1);
 
@@ -129,7 +128,7 @@ namespace BrameVel
             tYmin = (rect.Y + 1) / Tile.Height;
             tYmax = ((rect.Y + rect.Height) - 1) / Tile.Height;
 
-            for (int i = tYmin; i <= tYmax; i++)
+            for (int i = tYmin; i <= tYmax && i < Game.live.currentRoom.Height; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Height - 1);
 
@@ -158,7 +157,7 @@ namespace BrameVel
             tmpX = (rect.X + (int)(Tile.Width * playerCheckP)) / Tile.Width;
             tmpX2 = ((rect.X + rect.Width) - (int)(Tile.Width * playerCheckP)) / Tile.Width;
 
-            for (int i = tmpX; i <= tmpX2; i++)
+            for (int i = tmpX; i <= tmpX2 && i < Game.live.currentRoom.Width; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Width - 1);
 
@@ -180,7 +179,7 @@ namespace BrameVel
             tmpX = (rect.X + (int)(Tile.Width * playerCheckP)) / Tile.Width;
             tmpX2 = ((rect.X + rect.Width) - (int)(Tile.Width * playerCheckP)) / Tile.Width;
 
-            for (int i = tmpX; i <= tmpX2; i++)
+            for (int i = tmpX; i <= tmpX2 && i < Game.live.currentRoom.Width; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Width - 1);
 
@@ -206,7 +205,7 @@ namespace BrameVel
             tYmin = (rect.Y + (int)(Tile.Height * playerCheckP)) / Tile.Height;
             tYmax = (rect.Y + rect.Height - (int)(Tile.Height * playerCheckP)) / Tile.Height;
 
-            for (int i = tYmin; i <= tYmax; i++)
+            for (int i = tYmin; i <= tYmax && i < Game.live.currentRoom.Height; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Height - 1);
 
@@ -228,7 +227,7 @@ namespace BrameVel
             tYmin = (rect.Y + (int)(Tile.Height * playerCheckP)) / Tile.Height;
             tYmax = (rect.Y + rect.Height - (int)(Tile.Height * playerCheckP)) / Tile.Height;
 
-            for (int i = tYmin; i <= tYmax; i++)
+            for (int i = tYmin; i <= tYmax && i < Game.live.currentRoom.Height; i++)
             {
                 i = (int)MathHelper.Clamp(i, 0, Game.live.currentRoom.Height - 1);
 
